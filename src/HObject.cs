@@ -17,6 +17,12 @@ abstract public class HObject : MonoBehaviour
     [HideInInspector]
     public float ForwardSpeed;
     [HideInInspector]
+    public int gear;
+    [HideInInspector]
+    public float RPM;
+    [HideInInspector]
+    public float maxRPM;
+    [HideInInspector]
     public float TopSpeedScale;
     [HideInInspector]
     public float GripScale;

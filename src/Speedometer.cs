@@ -25,15 +25,15 @@ public class Speedometer : MonoBehaviour {
 		if(vehicle.CurrentVehicle){
 			if(SpeedText){
 				// Multiplying by 3.6 turns metres per second into km/h.
-				SpeedText.text = (vehicle.CurrentVehicle.velocity*3.6f).ToString(StringTable.GetStringEntry102());
+				SpeedText.text = (vehicle.CurrentVehicle.ForwardSpeed*3.6f).ToString(StringTable.GetStringEntry102());
 			}
 			if(GearText){
 				// A gear number shows only when moving forward faster than 1; below -1 shows the
 				// reverse text, otherwise the neutral text.
-				if(vehicle.CurrentVehicle.gear>0 && vehicle.CurrentVehicle.velocity>1f){
+				if(vehicle.CurrentVehicle.gear>0 && vehicle.CurrentVehicle.ForwardSpeed>1f){
 					GearText.color = Color.green;
 					GearText.text = vehicle.CurrentVehicle.gear.ToString();
-				}else if(vehicle.CurrentVehicle.velocity<-1f){
+				}else if(vehicle.CurrentVehicle.ForwardSpeed<-1f){
 					GearText.color = Color.red;
 					GearText.text = StringTable.GetStringEntry103();
 				}else{
@@ -49,7 +49,7 @@ public class Speedometer : MonoBehaviour {
 				rectTransform.localRotation = rotationFinal;
 			}else{
 				// Full scale is 360 km/h. For example, 50 m/s is 180 km/h, which gives -75.
-				eluer.z = ZeroAngle + vehicle.CurrentVehicle.velocity *3.6f/360f *(FullScaleAngle-ZeroAngle);
+				eluer.z = ZeroAngle + vehicle.CurrentVehicle.ForwardSpeed *3.6f/360f *(FullScaleAngle-ZeroAngle);
 				rotationFinal.eulerAngles = eluer;
 				rectTransform.localRotation = rotationFinal;
 			}

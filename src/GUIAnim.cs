@@ -1,0 +1,4 @@
+public interface GUIAnim
+{
+    void Restart();
+}
