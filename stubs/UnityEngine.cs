@@ -26,7 +26,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => EngineHost.doomed.Add(obj);
 
-		public static void DontDestroyOnLoad(Object target) { }
+		public static void DontDestroyOnLoad(Object target) => EngineHost.kept.Add(target);
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -318,6 +318,7 @@ namespace UnityEngine
 	{
 		internal static List<Transform> roots = new List<Transform>();
 		internal static List<Object> doomed = new List<Object>();
+		internal static HashSet<Object> kept = new HashSet<Object>();
 		static List<(MonoBehaviour owner, IEnumerator body, float until)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
 
 		// Takes a host-made object out of the scene: it is neither updated nor found until instantiated.
@@ -354,27 +355,36 @@ namespace UnityEngine
 			}
 			Broadcast("LateUpdate");
 			Broadcast("OnGUI");
-			foreach (Object o in doomed.Where(o => o))
-			{
-				if (o is GameObject g)
-				{
-					(g.transform.parent ? g.transform.parent.children : roots).Remove(g.transform);
-					foreach (GameObject d in g.Tree(true))
-					{
-						d.destroyed = true;
-						d.components.ForEach(x => x.destroyed = true);
-					}
-				}
-				else if (o is Component c)
-				{
-					c.destroyed = true;
-					c.gameObject.components.Remove(c);
-				}
-			}
+			foreach (Object o in doomed.Where(o => o)) Remove(o);
 			doomed.Clear();
 			Input.keysUp.Clear();
 			Input.buttonsDown.Clear();
 			Input.click = null;
+		}
+
+		// Loads a level: every object but those kept by DontDestroyOnLoad goes at once.
+		public static void LoadLevel(int level)
+		{
+			Application.loadedLevel = level;
+			foreach (Transform root in roots.ToArray().Where(t => !kept.Contains(t.gameObject))) Remove(root.gameObject);
+		}
+
+		static void Remove(Object o)
+		{
+			if (o is GameObject g)
+			{
+				(g.transform.parent ? g.transform.parent.children : roots).Remove(g.transform);
+				foreach (GameObject d in g.Tree(true))
+				{
+					d.destroyed = true;
+					d.components.ForEach(x => x.destroyed = true);
+				}
+			}
+			else if (o is Component c)
+			{
+				c.destroyed = true;
+				c.gameObject.components.Remove(c);
+			}
 		}
 
 		// Empties the scene and the stand-ins' state, between tests.
@@ -382,6 +392,7 @@ namespace UnityEngine
 		{
 			roots.Clear();
 			doomed.Clear();
+			kept.Clear();
 			routines.Clear();
 			Time.time = 0;
 			Application.loadedLevel = 0;
