@@ -335,6 +335,7 @@ namespace UnityEngine
 
 		public static void Axis(string axisName, float value) => Input.axes[axisName] = value;
 
+		// A click in GUI coordinates, from the screen's top left.
 		public static void Click(float x, float y) => Input.click = new Vector2(x, y);
 
 		public static void Frame(float deltaTime)

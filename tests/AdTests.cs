@@ -6,7 +6,7 @@ using Xunit;
 
 public class AdTests : SceneTest, IDisposable
 {
-    static string Entry(int n) => "StringEntry" + n;
+    static string Entry(int n) => (string)typeof(StringTable).GetMethod("GetStringEntry" + n).Invoke(null, null);
     static int Count(string call) => AndroidJavaObject.Calls.FindAll(c => c.Contains(call)).Count;
 
     // The ad state is static: what a test changes is put back.

@@ -1,5 +1,6 @@
 using App.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandardAssets.Cameras;
 using UnityStandardAssets.CrossPlatformInput;
@@ -135,17 +136,17 @@ public class DrivingTests : SceneTest
         pad.transform.position = new Vector3(200, 150, 0);
         Frames(1);
 
-        pad.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(230, 190) });
+        pad.OnDrag(new PointerEventData { position = new Vector2(230, 190) });
         Assert.Equal(230, pad.transform.position.x, 3);
         Assert.Equal(0.3f, CrossPlatformInputManager.GetAxis("Horizontal"), 4);
         Assert.Equal(0.4f, CrossPlatformInputManager.GetAxis("Vertical"), 4);
 
-        pad.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(500, 550) });
+        pad.OnDrag(new PointerEventData { position = new Vector2(500, 550) });
         Assert.Equal(260, pad.transform.position.x, 3);
         Assert.Equal(230, pad.transform.position.y, 3);
         Assert.Equal(0.8f, CrossPlatformInputManager.GetAxis("Vertical"), 4);
 
-        pad.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(250, 140) });
+        pad.OnDrag(new PointerEventData { position = new Vector2(250, 140) });
         Assert.Equal(0.5f, CrossPlatformInputManager.GetAxis("Horizontal"), 4);
         Assert.Equal(0.2f, CrossPlatformInputManager.GetAxis("Vertical"), 4);
 
