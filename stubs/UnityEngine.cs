@@ -358,6 +358,11 @@ namespace UnityEngine
 			Broadcast("OnGUI");
 			foreach (Object o in doomed.Where(o => o)) Remove(o);
 			doomed.Clear();
+			EndInput();
+		}
+
+		static void EndInput()
+		{
 			Input.keysUp.Clear();
 			Input.buttonsDown.Clear();
 			Input.click = null;
@@ -398,6 +403,7 @@ namespace UnityEngine
 			Time.time = 0;
 			Application.loadedLevel = 0;
 			Input.axes.Clear();
+			EndInput();
 			PlayerPrefs.DeleteAll();
 			UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.axes.Clear();
 			AndroidJavaObject.Calls.Clear();
