@@ -105,12 +105,9 @@ public class EdyOrbitHelper : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 		}
 	}
 
-	/// <summary>
-	/// pushing is not cleared here, so a later drag keeps feeding the axes even after the camera
-	/// leaves MouseOrbit mode.
-	/// </summary>
 	public void OnEndDrag(PointerEventData eventData)
 	{
+		pushing = false;
 		// reset controller, EndDrag seems to happen after Update call, virtual axis stuck when call update here
 		virtualMouseX.Update(0);
 		virtualMouseY.Update(0);

@@ -8,7 +8,7 @@ public class RotateDrag : MonoBehaviour, IDragHandler {
 	// Use this for initialization
 	void Start () {
 		if (!TargetTransform)
-			TargetTransform = GameObject.FindGameObjectWithTag (StringTable.GetStringEntry101()).transform;
+			TargetTransform = GameObject.FindGameObjectWithTag (StringTable.GetStringEntry101())?.transform;
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class RotateDrag : MonoBehaviour, IDragHandler {
 	public void OnDrag(PointerEventData eventData){
 		// Looked up again here because the tagged object may not have existed yet when Start ran.
 		if (!TargetTransform)
-			TargetTransform = GameObject.FindGameObjectWithTag (StringTable.GetStringEntry101()).transform;
+			TargetTransform = GameObject.FindGameObjectWithTag (StringTable.GetStringEntry101())?.transform;
 		// Each unit of horizontal drag turns the target one degree about its Y axis, against the
 		// drag direction.
 		if(TargetTransform)

@@ -44,9 +44,10 @@ public class VehicleManage : MonoBehaviour
         changevehicle(i);
         autocam = FindObjectOfType<AutoCam>();
         fixedcam = FindObjectOfType<FixedCam>();
-        // autocam is dereferenced here before the null check below, so a scene without AutoCam
-        // fails at this line.
-        autocam.gameObject.SetActive(true);
+        if (autocam)
+        {
+            autocam.gameObject.SetActive(true);
+        }
 
         if (fixedcam)
         {
@@ -104,22 +105,34 @@ public class VehicleManage : MonoBehaviour
 
             // 0 is the follow camera; n selects fixedpositions[n - 1]. With 2 positions presses
             // cycle 1, 2, 0, 1.
+            // Without a vehicle, a view config or a fixed camera there are no viewpoints, so the
+            // follow camera stays.
             fixedcamposiiton++;
+            VehicleViewConfig _vvc = CurrentVehicle ? CurrentVehicle.GetComponent<VehicleViewConfig>() : null;
 
             while (true)
             {
                 if (fixedcamposiiton == 0)
                 {
-                    autocam.gameObject.SetActive(true);
-                    fixedcam.gameObject.SetActive(false);
+                    if (autocam)
+                    {
+                        autocam.gameObject.SetActive(true);
+                    }
+                    if (fixedcam)
+                    {
+                        fixedcam.gameObject.SetActive(false);
+                    }
                     break;
                 }
-                if (fixedcamposiiton - 1 < CurrentVehicle.GetComponent<VehicleViewConfig>().fixedpositions.Length)
+                if (fixedcam && _vvc != null && fixedcamposiiton - 1 < _vvc.fixedpositions.Length)
                 {
-                    autocam.gameObject.SetActive(false);
+                    if (autocam)
+                    {
+                        autocam.gameObject.SetActive(false);
+                    }
                     fixedcam.gameObject.SetActive(true);
 
-                    fixedcam.target = CurrentVehicle.GetComponent<VehicleViewConfig>().fixedpositions[fixedcamposiiton - 1];
+                    fixedcam.target = _vvc.fixedpositions[fixedcamposiiton - 1];
                     break;
                 }
                 else

@@ -55,6 +55,20 @@ public class CameraTests : SceneTest
     }
 
     [Fact]
+    public void CameraButtonKeepsTheFollowCameraWithoutViewpoints()
+    {
+        Make<CarObject>("Car").gameObject.tag = StringTable.GetStringEntry101();
+        AutoCam auto = Make<AutoCam>();
+        FixedCam fixedCam = Make<FixedCam>();
+        Make<VehicleManage>();
+        Frames(1);
+        EngineHost.Button(StringTable.GetStringEntry201());
+        Frames(1);
+        Assert.True(auto.gameObject.activeSelf);
+        Assert.False(fixedCam.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void VehiclesGivenAreUsedAsTheyAre()
     {
         Vehicle(10);
