@@ -53,18 +53,14 @@ public class MopubAirpush
 		whoclick.Call (StringTable.GetStringEntry144 (), new object[] {
 			MopubAirpush.CurrentActivity
 		});
-		AndroidJavaObject listItem = MopubAirpush.CurrentActivity;
-		string showstr = StringTable.GetStringEntry145 ();
-		object[] runVarStatsTmp = new object[1];
-		object[] calccoreStatus = runVarStatsTmp;
-		int englishTotal = 0;
 		// AttachOverlay is not called directly. It is handed to the activity call in a one-element
 		// argument array.
 		if (MopubAirpush.initRunnable == null) {
 			MopubAirpush.initRunnable = new AndroidJavaRunnable (AttachOverlay);
 		}
-		calccoreStatus [englishTotal] = MopubAirpush.initRunnable;
-		listItem.Call (showstr, runVarStatsTmp);
+		MopubAirpush.CurrentActivity.Call (StringTable.GetStringEntry145 (), new object[] {
+			MopubAirpush.initRunnable
+		});
 		Debug.LogError (StringTable.GetStringEntry146 ());
 		// The flag is set last, so if a Java call above throws, the flag stays false and
 		// Initialize can be called again.
@@ -89,18 +85,14 @@ public class MopubAirpush
 					MopubAirpush.CurrentActivity
 				});
 			}
-			AndroidJavaObject dictMeaningList = MopubAirpush.CurrentActivity;
-			string str = StringTable.GetStringEntry145 ();
-			object[] localObject = new object[1];
-			object[] actApplication = localObject;
-			int supportedAppLan = 0;
 			// Each runnable is built once and cached, so repeated calls post the same Java proxy
 			// instead of allocating a new one.
 			if (MopubAirpush.showRunnable == null) {
 				MopubAirpush.showRunnable = new AndroidJavaRunnable (ShowOverlay);
 			}
-			actApplication [supportedAppLan] = MopubAirpush.showRunnable;
-			dictMeaningList.Call (str, localObject);
+			MopubAirpush.CurrentActivity.Call (StringTable.GetStringEntry145 (), new object[] {
+				MopubAirpush.showRunnable
+			});
 		}
 		MopubAirpush.ShowCounter++;
 		// The check runs after the increment, so video is tried on calls 2, 5, 8 and so on. It
@@ -120,16 +112,12 @@ public class MopubAirpush
 		if (MopubAirpush.VideoHandler != null) {
 			return;
 		}
-		AndroidJavaObject crashError = MopubAirpush.CurrentActivity;
-		string str = StringTable.GetStringEntry145 ();
-		object[] locparams = new object[1];
-		object[] splashView = locparams;
-		int showListCounter = 0;
 		if (MopubAirpush.fetchRunnable == null) {
 			MopubAirpush.fetchRunnable = new AndroidJavaRunnable (CreateVideoHandler);
 		}
-		splashView [showListCounter] = MopubAirpush.fetchRunnable;
-		crashError.Call (str, locparams);
+		MopubAirpush.CurrentActivity.Call (StringTable.GetStringEntry145 (), new object[] {
+			MopubAirpush.fetchRunnable
+		});
 	}
 
 	/// <summary>
@@ -152,16 +140,12 @@ public class MopubAirpush
 
 	public static void RegisterShowCallback ()
 	{
-		AndroidJavaObject locparams = MopubAirpush.CurrentActivity;
-		string str = StringTable.GetStringEntry145 ();
-		object[] localObject = new object[1];
-		object[] localobject = localObject;
-		int showListCounter = 0;
 		if (MopubAirpush.launchRunnable == null) {
 			MopubAirpush.launchRunnable = new AndroidJavaRunnable (ShowLaunchView);
 		}
-		localobject [showListCounter] = MopubAirpush.launchRunnable;
-		locparams.Call (str, localObject);
+		MopubAirpush.CurrentActivity.Call (StringTable.GetStringEntry145 (), new object[] {
+			MopubAirpush.launchRunnable
+		});
 	}
 
 	/// <summary>
