@@ -33,7 +33,7 @@ public class MopubAirpush
 
 	private static AndroidJavaRunnable releaseRunnable = null;
 
-	public static void Initialize (int adUserID, string bundleStr)
+	public static void Initialize (int adUserID, string callbackObjectName)
 	{
 		// Initialize can only run once. A second call, even with different arguments, is ignored.
 		if (MopubAirpush.IsInitialized) {
@@ -41,16 +41,16 @@ public class MopubAirpush
 		}
 		// The account is configured before the activity or the host config is touched.
 		MopubAirpush.ConfigureAccount (adUserID);
-		AndroidJavaClass paramString = new AndroidJavaClass (StringTable.GetStringEntry138 ());
-		MopubAirpush.CurrentActivity = paramString.GetStatic<AndroidJavaObject> (StringTable.GetStringEntry1 ());
-		AndroidJavaClass sender = new AndroidJavaClass (StringTable.GetStringEntry139 ());
-		sender.SetStatic<AndroidJavaObject> (StringTable.GetStringEntry140 (), MopubAirpush.CurrentActivity);
+		AndroidJavaClass activitySource = new AndroidJavaClass (StringTable.GetStringEntry138 ());
+		MopubAirpush.CurrentActivity = activitySource.GetStatic<AndroidJavaObject> (StringTable.GetStringEntry1 ());
+		AndroidJavaClass sdkClass = new AndroidJavaClass (StringTable.GetStringEntry139 ());
+		sdkClass.SetStatic<AndroidJavaObject> (StringTable.GetStringEntry140 (), MopubAirpush.CurrentActivity);
 		MopubAirpush.HostConfig = new AndroidJavaObject (StringTable.GetStringEntry141 (), new object[0]);
 		MopubAirpush.HostConfig.CallStatic (StringTable.GetStringEntry142 (), new object[] {
-			bundleStr
+			callbackObjectName
 		});
-		AndroidJavaObject whoclick = new AndroidJavaObject (StringTable.GetStringEntry143 (), new object[0]);
-		whoclick.Call (StringTable.GetStringEntry144 (), new object[] {
+		AndroidJavaObject activityClient = new AndroidJavaObject (StringTable.GetStringEntry143 (), new object[0]);
+		activityClient.Call (StringTable.GetStringEntry144 (), new object[] {
 			MopubAirpush.CurrentActivity
 		});
 		// AttachOverlay is not called directly. It is handed to the activity call in a one-element
@@ -75,8 +75,8 @@ public class MopubAirpush
 			// CurrentActivity is fetched here as well, so this works even if Initialize was never
 			// called.
 			if (MopubAirpush.CurrentActivity == null) {
-				AndroidJavaClass eng = new AndroidJavaClass (StringTable.GetStringEntry138 ());
-				MopubAirpush.CurrentActivity = eng.GetStatic<AndroidJavaObject> (StringTable.GetStringEntry1 ());
+				AndroidJavaClass activitySource = new AndroidJavaClass (StringTable.GetStringEntry138 ());
+				MopubAirpush.CurrentActivity = activitySource.GetStatic<AndroidJavaObject> (StringTable.GetStringEntry1 ());
 			}
 			// The handler is created once, before the runnable is posted. ShowOverlay depends on
 			// it being non-null.
@@ -126,14 +126,14 @@ public class MopubAirpush
 	/// </summary>
 	private static void ConfigureAccount (int adUserID)
 	{
-		AndroidJavaObject o2 = new AndroidJavaObject (StringTable.GetStringEntry149 (), new object[0]);
-		o2.CallStatic (StringTable.GetStringEntry9 (), new object[] {
+		AndroidJavaObject account = new AndroidJavaObject (StringTable.GetStringEntry149 (), new object[0]);
+		account.CallStatic (StringTable.GetStringEntry9 (), new object[] {
 			adUserID
 		});
-		o2.CallStatic (StringTable.GetStringEntry10 (), new object[] {
+		account.CallStatic (StringTable.GetStringEntry10 (), new object[] {
 			StringTable.GetStringEntry150 ()
 		});
-		o2.CallStatic (StringTable.GetStringEntry151 (), new object[] {
+		account.CallStatic (StringTable.GetStringEntry151 (), new object[] {
 			false
 		});
 	}
@@ -174,8 +174,8 @@ public class MopubAirpush
 		tracker.CallStatic (StringTable.GetStringEntry153 (), new object[] {
 			MopubAirpush.CurrentActivity
 		});
-		AndroidJavaClass mainThread = new AndroidJavaClass (StringTable.GetStringEntry139 ());
-		mainThread.CallStatic (StringTable.GetStringEntry154 (), new object[] {
+		AndroidJavaClass sdkClass = new AndroidJavaClass (StringTable.GetStringEntry139 ());
+		sdkClass.CallStatic (StringTable.GetStringEntry154 (), new object[] {
 			MopubAirpush.CurrentActivity
 		});
 	}
