@@ -63,7 +63,7 @@ public class CarSelector : MonoBehaviour
     {
         // The old car is destroyed before the new one spawns, so only one tagged Player exists.
         Destroy(obCarObject.gameObject);
-        obCarObject = Instantiate(CarPrefabs[currObject], spawnPosition, spawnRotation) as HObject;
+        obCarObject = Instantiate(CarPrefabs[currObject], spawnPosition, spawnRotation);
         // The tag is set again so the next Start or lookup by tag finds this instance.
         obCarObject.gameObject.tag = "Player";
 
