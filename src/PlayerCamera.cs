@@ -11,7 +11,7 @@ public class PlayerCamera : MonoBehaviour
 
 	private float x = 0.0f;
 	private float y = 0.0f;
-	private float shakeValue;
+	private float currentDistance;
 
 	public float TargetDistance = 10.0f; 
 
@@ -56,12 +56,12 @@ public class PlayerCamera : MonoBehaviour
 
 		// Eases the distance in use toward TargetDistance, so zoom steps glide over several
 		// frames.
-		shakeValue = Mathf.Lerp(shakeValue, TargetDistance, ZoomSmoothing * Time.deltaTime);
+		currentDistance = Mathf.Lerp(currentDistance, TargetDistance, ZoomSmoothing * Time.deltaTime);
 
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(y, x, 0), Time.deltaTime * RotationSmoothing);
 		// Placed after the rotation so the camera sits behind the target along its current view
 		// direction.
-		transform.position = Target.position + transform.rotation * new Vector3(0.0f, 0.0f, -shakeValue);
+		transform.position = Target.position + transform.rotation * new Vector3(0.0f, 0.0f, -currentDistance);
 
 	}
 

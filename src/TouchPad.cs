@@ -8,12 +8,12 @@ public class TouchPad : MonoBehaviour, IEventSystemHandler, IDragHandler, IEndDr
     //最大距离
     public float DragRadius;
     //把原始位置保存起来
-    private Vector2 firsttouch;
+    private Vector2 startPosition;
     // Start is called before the first frame update
     void Start()
     {
         // Rest position that drags are measured from and that OnEndDrag returns to.
-        firsttouch = new Vector2(transform.position.x,transform.position.y);
+        startPosition = new Vector2(transform.position.x,transform.position.y);
     }
 
     // Update is called once per frame
@@ -29,7 +29,7 @@ public class TouchPad : MonoBehaviour, IEventSystemHandler, IDragHandler, IEndDr
     public void OnDrag(PointerEventData data)
     {
         Vector2 current = data.position;
-        var offect = data.position - firsttouch;
+        var offect = data.position - startPosition;
         if (offect.magnitude < DragRadius)
         {
             this.transform.position = data.position;
@@ -38,11 +38,11 @@ public class TouchPad : MonoBehaviour, IEventSystemHandler, IDragHandler, IEndDr
         {
             // Past the radius the knob is clamped to the circle edge along the drag direction,
             // e.g. radius 100 and a drag to (300, 0) places it at (100, 0).
-            float angle = Mathf.Atan2(current.y - firsttouch.y, current.x - firsttouch.x);
+            float angle = Mathf.Atan2(current.y - startPosition.y, current.x - startPosition.x);
             offect.x = (DragRadius) * Mathf.Cos(angle);
             offect.y = (DragRadius) * Mathf.Sin(angle);
 
-            this.transform.position = firsttouch + offect;
+            this.transform.position = startPosition + offect;
         }
         
         // Axes run from -1 to 1 since offect never exceeds DragRadius; a zero radius divides by
@@ -69,7 +69,7 @@ public class TouchPad : MonoBehaviour, IEventSystemHandler, IDragHandler, IEndDr
     /// <param name="eventData"></param>
     public void OnEndDrag(PointerEventData eventData)
     {
-        this.transform.position = firsttouch;
+        this.transform.position = startPosition;
         CrossPlatformInputManager.SetAxis("Vertical", 0f);
         CrossPlatformInputManager.SetAxis("Horizontal", 0f);
     }

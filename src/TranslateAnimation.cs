@@ -7,13 +7,13 @@ public class TranslateAnimation : MonoBehaviour,GUIAnim {
 	private Vector3 position;//目标位置
 	private Vector3 curposition;
 	private int 	sgn = 1;
-	private bool 	flagv3;
+	private bool 	targetCaptured;
 	// Use this for initialization
 	void Start () {
 		// The target is captured only on the first Start, so Restart never takes the off-screen
 		// start point as the target.
-		if(!flagv3){
-			flagv3 = true;
+		if(!targetCaptured){
+			targetCaptured = true;
 			position = transform.position;
 		}
 		InitPosition ();
